@@ -1,0 +1,47 @@
+using AutoMate.Plugins.BrareRa.Actions;
+using R = AutoMate.Resources.Plugins.BrareRa.R;
+using AutoMate.Plugins.BrareRa.Binders.Skybot;
+using AutoMate.Plugins.BrareRa.Exceptions;
+using System.Collections.Generic;
+using System.Text;
+
+namespace AutoMate.Plugins.BrareRa.Activities.Skybot
+{
+	using Plugins = global::AutoMate.Plugins;
+
+	[ActivityMetadata(
+		LabelResource = nameof(R.ActivityLabelCloneJobSuiteSkybot),
+		TitleResource = nameof(R.ActivityTitleCloneJobSuiteSkybot),
+		KeywordsResource = nameof(R.KeywordsCloneJobSuiteSkybot),
+		CategoryResource = nameof(R.CategoryJobSuite),
+		HelpId = 1005152,
+		ResourceClass = typeof(R))]
+	[Activity(
+		Id = "clone_job_suite",
+		BelongsTo = typeof(SkybotAction),
+		BinderType = typeof(CloneSkybotJobSuiteBinder))]
+	public class CloneSkybotJobSuiteActivity : ActivityInfo
+	{
+		public override void DeclareExceptions(IList<AutoMateException> exceptions)
+		{
+			base.DeclareExceptions(exceptions);
+		}
+		
+		public override void DescribeStep(DescribeStepArgs args)
+		{
+			var p = args.Binder as CloneSkybotJobSuiteBinder;
+			StringBuilder s = args.Builder;
+			
+			s.AppendFormat(R.SkybotCloneJobSuite, p.JobSuiteName);
+			
+			if (p.HostTypeConnection == HostTypeConnection.Host)
+			{
+				s.AppendFormat(R.ActivityHost, p.IP);
+			}
+			else
+			{
+				s.AppendFormat(R.ActivitySession, p.SessionName);
+			}
+		}
+	}
+}

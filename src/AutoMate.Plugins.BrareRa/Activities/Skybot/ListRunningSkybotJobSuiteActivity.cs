@@ -1,0 +1,47 @@
+using AutoMate.Plugins.BrareRa.Actions;
+using R = AutoMate.Resources.Plugins.BrareRa.R;
+using AutoMate.Plugins.BrareRa.Binders.Skybot;
+using AutoMate.Plugins.BrareRa.Exceptions;
+using System.Collections.Generic;
+using System.Text;
+
+namespace AutoMate.Plugins.BrareRa.Activities.Skybot
+{
+	using Plugins = global::AutoMate.Plugins;
+
+	[ActivityMetadata(
+		LabelResource = nameof(R.ActivityLabelListRunningJobSuiteSkybot),
+		TitleResource = nameof(R.ActivityTitleListRunningJobSuiteSkybot),
+		KeywordsResource = nameof(R.KeywordsListRunningJobSuiteSkybot),
+		CategoryResource = nameof(R.CategoryJobSuite),
+		HelpId = 1005184,
+		ResourceClass = typeof(R))]
+	[Activity(
+		Id = "list_running_job_suite",
+		BelongsTo = typeof(SkybotAction),
+		BinderType = typeof(ListRunningSkybotJobSuiteBinder))]
+	public class ListRunningSkybotJobSuiteActivity : ActivityInfo
+	{
+		public override void DeclareExceptions(IList<AutoMateException> exceptions)
+		{
+			base.DeclareExceptions(exceptions);
+		}
+		
+		public override void DescribeStep(DescribeStepArgs args)
+		{
+			var p = args.Binder as ListRunningSkybotJobSuiteBinder;
+			StringBuilder s = args.Builder;
+			
+			s.AppendFormat(R.SkybotListRunningJobSuite, p.Dataset);
+			
+			if (p.HostTypeConnection == HostTypeConnection.Host)
+			{
+				s.AppendFormat(R.ActivityHost, p.IP);
+			}
+			else
+			{
+				s.AppendFormat(R.ActivitySession, p.SessionName);
+			}
+		}
+	}
+}

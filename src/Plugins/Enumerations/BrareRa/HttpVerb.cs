@@ -1,0 +1,10 @@
+namespace AutoMate.Plugins.BrareRa
+{
+    public enum HttpVerb
+    {
+        GET,
+        POST,
+        PUT,
+        DELETE
+    }
+}
