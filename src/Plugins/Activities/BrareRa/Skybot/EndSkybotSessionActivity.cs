@@ -10,7 +10,7 @@ using AutoMate.Plugins.BrareRa.Binders;
 using AutoMate.Plugins.BrareRa.Binders.Skybot;
 using AutoMate.Plugins.BrareRa.SkybotClient;
 using AutoMate.Plugins.BrareRa.Constructs;
-using Uc = AutoMate.Resources.Plugins.Skybot;
+using Uc = AutoMate.Resources.Plugins.BrareRa;
 using AutoMate.Resources.Exceptions;
 
 namespace AutoMate.Plugins.BrareRa.Activities.Skybot
@@ -18,7 +18,7 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
     [ActivityAttribute(Id = "close_skybot",
     BelongsTo = typeof(SkybotAction),
     BinderType = typeof(EndSkybotSessionBinder))]
-    [AutoMate.Utilities.UI.Attributes.ActivityMetadataAttribute(LabelResource = "ActivityLabelCloseSkybot", TitleResource = "ActivityTitleCloseSkybot", KeywordsResource = "KeywordsCloseSkybot", CategoryResource = "CategorySkybot", HelpId = 1005162, ResourceClass = typeof(Resources.Plugins.Skybot.R))]
+    [AutoMate.Utilities.UI.Attributes.ActivityMetadataAttribute(LabelResource = "ActivityLabelCloseSkybot", TitleResource = "ActivityTitleCloseSkybot", KeywordsResource = "KeywordsCloseSkybot", CategoryResource = "CategorySkybot", HelpId = 1005162, ResourceClass = typeof(Resources.Plugins.BrareRa.R))]
     public class EndSkybotSessionActivity : ActivityInfo
     {
         public override void DeclareExceptions(IList<AutoMateException> exceptions)
