@@ -2,6 +2,7 @@
 // context that a step is loaded and described in.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Text;
 using AutoMate.Common.Modules.AMObject;
 using AutoMate.Core.Exceptions;
@@ -51,9 +52,14 @@ namespace AutoMate.Core.Models
         /// </summary>
         protected abstract Type[] GetActivityOrder();
 
+        internal Type[] ActivityOrder => GetActivityOrder();
+
+        /// <summary>
+        /// The session that the step names; empty when it names none.
+        /// </summary>
         public string GetSessionName(AmlParam p)
         {
-            return p.GetString(PSession);
+            return p.GetString(PSession, string.Empty);
         }
 
         public void SetSessionName(AmlParam p, string sessionName)
@@ -73,6 +79,11 @@ namespace AutoMate.Core.Models
         /// Writes the text that AutoMate shows for a step of this activity.
         /// </summary>
         public virtual void DescribeStep(DescribeStepArgs args) { }
+
+        /// <summary>
+        /// Runs a step of this activity with its loaded binder.
+        /// </summary>
+        public virtual void Run(GenericBinder binder, IContext context) { }
     }
 
     /// <summary>
@@ -96,6 +107,21 @@ namespace AutoMate.Core.Models
     public interface IContext
     {
         StepInfo Info { get; }
+
+        /// <summary>
+        /// The task's variables, by name.
+        /// </summary>
+        IDictionary<string, string> Variables { get; }
+
+        /// <summary>
+        /// The task's datasets: tables of named columns, by name.
+        /// </summary>
+        IDictionary<string, DataTable> Datasets { get; }
+
+        /// <summary>
+        /// The sessions that the task's steps opened, by name.
+        /// </summary>
+        IDictionary<string, IDisposable> Sessions { get; }
     }
 
     /// <summary>
@@ -104,6 +130,9 @@ namespace AutoMate.Core.Models
     public class TaskContext : IContext
     {
         public StepInfo Info { get; set; }
+        public IDictionary<string, string> Variables { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        public IDictionary<string, DataTable> Datasets { get; } = new Dictionary<string, DataTable>(StringComparer.OrdinalIgnoreCase);
+        public IDictionary<string, IDisposable> Sessions { get; } = new Dictionary<string, IDisposable>(StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>
