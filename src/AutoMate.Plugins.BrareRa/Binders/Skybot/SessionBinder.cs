@@ -1,5 +1,9 @@
+using System;
+using R = AutoMate.Resources.Plugins.BrareRa.R;
+
 namespace AutoMate.Plugins.BrareRa.Binders.Skybot
 {
+	using Actions;
 	using Exceptions;
 
 	/// <summary>
@@ -65,6 +69,28 @@ namespace AutoMate.Plugins.BrareRa.Binders.Skybot
 				if (string.IsNullOrWhiteSpace(UserName)) throw new MissingRequiredParameterException(PUserName);
 				return UserName;
 			}
+		}
+
+		/// <summary>
+		/// The session that the step runs on: for a Session connection the one open under its
+		/// session name, for a Host connection one of its own.
+		/// </summary>
+		public SkybotSessionConstruct GetSession(IContext context)
+		{
+			if (HostTypeConnection == HostTypeConnection.Session)
+				return OpenSession(context, SessionName);
+			return new SkybotSessionConstruct { IP = RIP, Port = RPort, UserName = RUserName, Password = Password, UseHttps = UseHttps };
+		}
+
+		/// <summary>
+		/// The session open under a name in the running task.
+		/// </summary>
+		public static SkybotSessionConstruct OpenSession(IContext context, string sessionName)
+		{
+			IDisposable session;
+			if (!context.Sessions.TryGetValue(sessionName, out session))
+				throw new ActivityException(SkybotError.CoonectionNotValid, string.Format(R.SessionNotOpen, sessionName));
+			return (SkybotSessionConstruct)session;
 		}
 
 		public override void Load(AmlParam p, IContext context)

@@ -33,5 +33,31 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
             theActivityDescription.AppendFormat(R.SkybotURL, theBinder.IP, theBinder.Port);
             theActivityDescription.AppendFormat(R.ActivityCreateSession, sessionName);
         }
+
+        public override void Run(GenericBinder binder, IContext context)
+        {
+            CreateSkybotSessionBinder theBinder = binder as CreateSkybotSessionBinder;
+
+            SkybotSessionConstruct theSession = new SkybotSessionConstruct
+            {
+                IP = theBinder.RIP,
+                Port = theBinder.RPort,
+                UserName = theBinder.RUserName,
+                Password = theBinder.Password,
+                UseHttps = theBinder.UseHttps
+            };
+            if (theBinder.ProxyType == ProxyType.Http)
+            {
+                theSession.Proxy = new ProxyConstruct
+                {
+                    Type = theBinder.ProxyType,
+                    Server = theBinder.ProxyServer,
+                    Port = theBinder.GetInt(CreateSkybotSessionBinder.PProxyPort, theBinder.RProxyPort),
+                    Username = theBinder.ProxyUser,
+                    Password = theBinder.ProxyPassword
+                };
+            }
+            context.Sessions[theBinder.SessionName] = theSession;
+        }
     }
 }

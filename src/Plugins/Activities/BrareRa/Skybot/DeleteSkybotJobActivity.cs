@@ -40,5 +40,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
                 theActivityDescription.AppendFormat(R.ActivitySession, theBinder.SessionName);
             }
         }
+
+        public override void Run(GenericBinder binder, IContext context)
+        {
+            DeleteSkybotJobBinder theBinder = binder as DeleteSkybotJobBinder;
+
+            SkybotStep.Call(theBinder, context, (theClient, theSession) => theClient.DeleteJob(theBinder.RJobName, theSession));
+        }
     }
 }

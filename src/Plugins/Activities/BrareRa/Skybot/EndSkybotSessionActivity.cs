@@ -34,5 +34,14 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 
             theActivityDescription.Append(string.Format(Uc.R.ActivitySDCloseSkybot, sessionName));
         }
+
+        public override void Run(GenericBinder binder, IContext context)
+        {
+            EndSkybotSessionBinder theBinder = binder as EndSkybotSessionBinder;
+
+            SkybotSessionConstruct theSession = SessionBinder.OpenSession(context, theBinder.SessionName);
+            context.Sessions.Remove(theBinder.SessionName);
+            theSession.Dispose();
+        }
     }
 }

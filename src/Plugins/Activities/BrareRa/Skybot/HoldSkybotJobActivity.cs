@@ -40,5 +40,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
                 theActivityDescription.AppendFormat(R.ActivitySession, theBinder.SessionName);
             }
         }
+
+        public override void Run(GenericBinder binder, IContext context)
+        {
+            HoldSkybotJobBinder theBinder = binder as HoldSkybotJobBinder;
+
+            SkybotStep.Call(theBinder, context, (theClient, theSession) => theClient.HoldJob(theBinder.RJobName, theSession));
+        }
     }
 }

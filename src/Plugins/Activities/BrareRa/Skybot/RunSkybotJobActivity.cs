@@ -40,5 +40,21 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
                 theActivityDescription.AppendFormat(R.ActivitySession, theBinder.SessionName);
             }
         }
+
+        public override void Run(GenericBinder binder, IContext context)
+        {
+            RunSkybotJobBinder theBinder = binder as RunSkybotJobBinder;
+
+            List<string> theRuns = (List<string>)SkybotStep.Call(theBinder, context, (theClient, theSession) => theClient.RunJob(theBinder.RJobName, theBinder.Wait, theBinder.RTimeOut, theSession));
+            SkybotStep.WriteDataset(context, theBinder.InstanceIDsDataset, theRuns, "InstanceID");
+            if (theBinder.Wait)
+            {
+                foreach (string theRun in theRuns)
+                {
+                    string theStatus = (string)SkybotStep.Call(theBinder, context, (theClient, theSession) => theClient.WaitForJob(theRun, theBinder.RTimeOut, theSession));
+                    SkybotStep.SetVariable(context, theBinder.ResultVariable, theStatus);
+                }
+            }
+        }
     }
 }
