@@ -43,5 +43,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 				s.AppendFormat(R.ActivitySession, p.SessionName);
 			}
 		}
+		
+		public override void Run(GenericBinder binder, IContext context)
+		{
+			var p = binder as CloneSkybotNotificationListBinder;
+			
+			SkybotStep.Call(p, context, (client, session) => client.CloneNotificationList(p.RNotificationListName, p.RNewNotificationListName, session));
+		}
 	}
 }

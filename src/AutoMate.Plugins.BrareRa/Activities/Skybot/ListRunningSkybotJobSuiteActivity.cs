@@ -43,5 +43,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 				s.AppendFormat(R.ActivitySession, p.SessionName);
 			}
 		}
+		
+		public override void Run(GenericBinder binder, IContext context)
+		{
+			var p = binder as ListRunningSkybotJobSuiteBinder;
+			
+			SkybotStep.WriteDataset(context, p.RDataset, (List<List<string>>)SkybotStep.Call(p, context, (client, session) => client.GetListOfRunningJobSuites(null, session)), "Name", "InstanceID", "ElapsedTime");
+		}
 	}
 }

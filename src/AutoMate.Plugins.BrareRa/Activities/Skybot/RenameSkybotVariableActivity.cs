@@ -43,5 +43,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 				s.AppendFormat(R.ActivitySession, p.SessionName);
 			}
 		}
+		
+		public override void Run(GenericBinder binder, IContext context)
+		{
+			var p = binder as RenameSkybotVariableBinder;
+			
+			SkybotStep.Call(p, context, (client, session) => client.RenameVariable(p.RVariableName, p.RNewVariableName, session));
+		}
 	}
 }

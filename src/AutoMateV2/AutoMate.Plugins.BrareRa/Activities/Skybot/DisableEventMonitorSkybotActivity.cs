@@ -30,6 +30,13 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
                 s.AppendFormat(Resources.Plugins.BrareRa.R.ActivitySession, binder.SessionName);
             }
         }
+
+        public override void Run(GenericBinder genericBinder, IContext context)
+        {
+            var binder = genericBinder as Binders.Skybot.DisableEventMonitorSkybotBinder;
+
+            SkybotStep.Call(binder, context, (client, session) => client.DisableEventMonitor(binder.REventMonitorName, session));
+        }
     }    
 
 }

@@ -31,5 +31,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
             }
         }
 
+
+        public override void Run(GenericBinder genericBinder, IContext context)
+        {
+            var binder = genericBinder as Binders.Skybot.HoldSkybotAgentQueueBinder;
+
+            SkybotStep.Call(binder, context, (client, session) => client.HoldAgentQueue(binder.RAgentName, session));
+        }
     }
 }

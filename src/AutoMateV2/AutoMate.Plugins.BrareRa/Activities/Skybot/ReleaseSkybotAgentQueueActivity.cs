@@ -31,6 +31,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
             }
         }
  
+        public override void Run(GenericBinder genericBinder, IContext context)
+        {
+            var binder = genericBinder as Binders.Skybot.ReleaseSkybotAgentQueueBinder;
+
+            SkybotStep.Call(binder, context, (client, session) => client.ReleaseAgentQueue(binder.RAgentName, session));
+        }
     }
 
 }

@@ -31,5 +31,17 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
             }
         }
 
+
+        public override void Run(GenericBinder genericBinder, IContext context)
+        {
+            var binder = genericBinder as Binders.Skybot.RunSkybotJobSuiteBinder;
+
+            var runs = (List<string>)SkybotStep.Call(binder, context, (client, session) => client.RunJobSuite(binder.RJobSuiteName, binder.Wait, binder.RTimeOut, session));
+            SkybotStep.SetVariable(context, binder.InstanceIDVariable, runs[0]);
+            if (binder.Wait)
+            {
+                SkybotStep.SetVariable(context, binder.ResultVariable, (string)SkybotStep.Call(binder, context, (client, session) => client.WaitForJobSuite(runs[0], binder.RTimeOut, session)));
+            }
+        }
     }
 }

@@ -40,5 +40,12 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
                 theActivityDescription.AppendFormat(R.ActivitySession, theBinder.SessionName);
             }
         }
+
+        public override void Run(GenericBinder binder, IContext context)
+        {
+            WaitSkybotJobSuiteBinder theBinder = binder as WaitSkybotJobSuiteBinder;
+
+            SkybotStep.SetVariable(context, theBinder.RResultVariable, (string)SkybotStep.Call(theBinder, context, (theClient, theSession) => theClient.WaitForJobSuite(theBinder.RInstanceID, theBinder.RTimeOut, theSession)));
+        }
     }
 }
