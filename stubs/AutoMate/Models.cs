@@ -1,5 +1,5 @@
 // Stand-in for AutoMate's plug-in SDK (AutoMate itself can't be had): actions, activities and the
-// context that a step is loaded and described in.
+// running task that a step is loaded, described and run in.
 using System;
 using System.Collections.Generic;
 using System.Data;
