@@ -141,16 +141,5 @@ namespace AutoMate.Plugins.BrareRa.Tests
             Assert.Equal(new[] { "Report" }, Column("held", "Name"));
             Assert.Equal(new[] { "Backup", "Report", "Cleanup" }, Column("all", "Name"));
         }
-
-        [Fact]
-        public void ListRunningJobWritesEachRunWithItsInstanceId()
-        {
-            Run("ACTIVITY='run_job' SESSION='s1' JobName='Report' InstanceIDsDataset='runs'");
-
-            Run("ACTIVITY='list_running_job' SESSION='s1' ResultDataset='running'");
-
-            Assert.Equal(new[] { "Report" }, Column("running", "Name"));
-            Assert.Equal(Column("runs", "InstanceID"), Column("running", "InstanceID"));
-        }
     }
 }

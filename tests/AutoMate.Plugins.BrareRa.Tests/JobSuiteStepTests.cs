@@ -72,7 +72,7 @@ namespace AutoMate.Plugins.BrareRa.Tests
         public void RunningJobsAndSuitesAreListedApart()
         {
             Run("ACTIVITY='run_job_suite' SESSION='s1' JobSuiteName='Nightly' InstanceIDVariable='run'");
-            Run("ACTIVITY='run_job' SESSION='s1' JobName='Report'");
+            Run("ACTIVITY='run_job' SESSION='s1' JobName='Report' InstanceIDsDataset='runs'");
 
             Run("ACTIVITY='list_running_job_suite' SESSION='s1' ResultDataset='suites'");
             Run("ACTIVITY='list_running_job' SESSION='s1' ResultDataset='jobs'");
@@ -80,6 +80,7 @@ namespace AutoMate.Plugins.BrareRa.Tests
             Assert.Equal(new[] { "Nightly" }, Column("suites", "Name"));
             Assert.Equal(new[] { Context.Variables["run"] }, Column("suites", "InstanceID"));
             Assert.Equal(new[] { "Report" }, Column("jobs", "Name"));
+            Assert.Equal(Column("runs", "InstanceID"), Column("jobs", "InstanceID"));
         }
 
         [Fact]
