@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -109,6 +111,26 @@ namespace AutoMate.Plugins.BrareRa.Tests
             loaded.Load(saved, Context);
             Assert.Equal("agents", loaded.RDataset);
             Assert.Equal(binder.ParamBinder.Select(r => (r.VariableNames, r.VariableValues)), loaded.ParamBinder.Select(r => (r.VariableNames, r.VariableValues)));
+        }
+
+        [Theory]
+        [InlineData(typeof(ListSkybotAgentBinder))]
+        [InlineData(typeof(ListSkybotJobBinder))]
+        [InlineData(typeof(ListSkybotJobSuiteBinder))]
+        [InlineData(typeof(ListSkybotNotificationListBinder))]
+        [InlineData(typeof(ListSkybotVariableBinder))]
+        public void ListStepWhoseFilterRowsAreAllRemovedLoadsNoneAfterSaving(Type type)
+        {
+            var p = new AmlParam(new Dictionary<string, string> { ["VARBINDNAMES"] = "held", ["VARBINDVALUES"] = "true" });
+            var binder = (GenericBinder)Activator.CreateInstance(type);
+            binder.Load(p, Context);
+            ((IList)type.GetProperty("ParamBinder").GetValue(binder)).Clear();
+
+            binder.Save(p, Context);
+
+            var loaded = (GenericBinder)Activator.CreateInstance(type);
+            loaded.Load(p, Context);
+            Assert.Empty((IList)type.GetProperty("ParamBinder").GetValue(loaded));
         }
 
         [Theory]

@@ -106,9 +106,9 @@ namespace AutoMate.Plugins.BrareRa.Binders.Skybot
             {
                 nameList.Add(string.IsNullOrEmpty(subBinder.VariableNames) ? "\"\"" : subBinder.VariableNames.Replace(",", ",,"));
                 valueList.Add(string.IsNullOrEmpty(subBinder.VariableValues) ? "\"\"" : subBinder.VariableValues.Replace(",", ",,"));              
-               p.Set(PmItems, string.Join(",", nameList));
-                p.Set(PmValues, string.Join(",", valueList));
             }
+            p.Set(PmItems, string.Join(",", nameList));
+            p.Set(PmValues, string.Join(",", valueList));
         }
         #endregion
 
@@ -121,7 +121,7 @@ namespace AutoMate.Plugins.BrareRa.Binders.Skybot
         }
         protected static IEnumerable<string> SplitDelimited(string csv)
         {
-            if (csv == null) return new string[0];
+            if (string.IsNullOrEmpty(csv)) return new string[0];
             csv = csv.Replace(",,", "\0");
             var items = new List<string>(csv.Split(','));
             return items.Select(s => s.Replace("\0", ","));
