@@ -10,6 +10,10 @@ namespace AutoMate.Plugins.BrareRa.Tests
             Run("ACTIVITY='update_variable' SESSION='s1' VariableName='Region' Value='south'");
 
             Assert.Equal("south", Server.Find("automate_schedule_variables", "Region")["value"]);
+
+            Run("ACTIVITY='update_variable' SESSION='s1' VariableName='Region' Value='north &amp; &lt;south&gt;'");
+
+            Assert.Equal("north & <south>", Server.Find("automate_schedule_variables", "Region")["value"]);
         }
 
         [Fact]

@@ -1264,7 +1264,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
             string valueFormat = string.Format(@"{0}{1}{2}", valueFragmentStart, @"{0}", valueFragmentEnd);
 
             //do the replacement
-            varDef = varDef.Replace(string.Format(valueFormat, varValue), string.Format(valueFormat, Value));
+            varDef = varDef.Replace(string.Format(valueFormat, varValue), string.Format(valueFormat, System.Security.SecurityElement.Escape(Value)));
 
             //header
             varDef = string.Format(@"<?xml version=""1.0"" encoding=""UTF-8""?><request>{0}</request>", varDef);
