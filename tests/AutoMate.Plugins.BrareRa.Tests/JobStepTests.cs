@@ -95,6 +95,15 @@ namespace AutoMate.Plugins.BrareRa.Tests
         }
 
         [Fact]
+        public void HttpsStepsKeepOneCertificateCheck()
+        {
+            for (int i = 0; i < 2; i++)
+                Assert.Throws<ActivityException>(() => Run($"ACTIVITY='hold_job' CONNECTION='host' IP='127.0.0.1' PORT='{Port}' USERNAME='ops' Password='secret' Https='true' JobName='Cleanup'"));
+
+            Assert.Single(System.Net.ServicePointManager.ServerCertificateValidationCallback.GetInvocationList());
+        }
+
+        [Fact]
         public void DeleteJobRemovesTheJob()
         {
             Run("ACTIVITY='delete_job' SESSION='s1' JobName='Cleanup'");

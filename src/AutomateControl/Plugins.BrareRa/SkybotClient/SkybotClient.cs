@@ -1389,6 +1389,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
             //prepare a new webrequest for the provided URL
             if (theSession.UseHttps)
             {
+                ServicePointManager.ServerCertificateValidationCallback -= CertCheck;
                 ServicePointManager.ServerCertificateValidationCallback += new System.Net.Security.RemoteCertificateValidationCallback(CertCheck);
             }
             HttpWebRequest theHttpWebRequest = (HttpWebRequest)HttpWebRequest.Create(URL);
