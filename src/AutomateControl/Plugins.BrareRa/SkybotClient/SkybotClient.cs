@@ -306,7 +306,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 int i = 0;
                 foreach (KeyValuePair<string, string> pair in theFilter)
                 {
-                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", pair.Key, pair.Value);
+                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", WebUtility.UrlEncode(pair.Key), WebUtility.UrlEncode(pair.Value));
                     i++;
                 }
             }
@@ -347,7 +347,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 int i = 0;
                 foreach (KeyValuePair<string, string> pair in theFilter)
                 {
-                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "&" : "&", pair.Key, pair.Value);
+                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "&" : "&", WebUtility.UrlEncode(pair.Key), WebUtility.UrlEncode(pair.Value));
                     i++;
                 }
             }
@@ -685,7 +685,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 int i = 0;
                 foreach (KeyValuePair<string, string> pair in theFilter)
                 {
-                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", pair.Key, pair.Value);
+                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", WebUtility.UrlEncode(pair.Key), WebUtility.UrlEncode(pair.Value));
                     i++;
                 }
             }
@@ -726,7 +726,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 int i = 0;
                 foreach (KeyValuePair<string, string> pair in theFilter)
                 {
-                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "&" : "&", pair.Key, pair.Value);
+                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "&" : "&", WebUtility.UrlEncode(pair.Key), WebUtility.UrlEncode(pair.Value));
                     i++;
                 }
             }
@@ -853,7 +853,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 int i = 0;
                 foreach (KeyValuePair<string, string> pair in theFilter)
                 {
-                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", pair.Key, pair.Value);
+                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", WebUtility.UrlEncode(pair.Key), WebUtility.UrlEncode(pair.Value));
                     i++;
                 }
             }
@@ -1048,7 +1048,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 int i = 0;
                 foreach (KeyValuePair<string, string> pair in theFilter)
                 {
-                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", pair.Key, pair.Value);
+                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", WebUtility.UrlEncode(pair.Key), WebUtility.UrlEncode(pair.Value));
                     i++;
                 }
             }
@@ -1203,7 +1203,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 int i = 0;
                 foreach (KeyValuePair<string, string> pair in theFilter)
                 {
-                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", pair.Key, pair.Value);
+                    filter = string.Format("{0}{1}{2}={3}", filter, i == 0 ? "?" : "&", WebUtility.UrlEncode(pair.Key), WebUtility.UrlEncode(pair.Value));
                     i++;
                 }
             }
