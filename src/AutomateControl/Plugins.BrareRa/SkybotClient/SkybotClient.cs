@@ -1445,7 +1445,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                     throw new ActivityException(SkybotError.BadPort, R.BadPort);
                 }
 
-                if (e.Status == WebExceptionStatus.ProtocolError)
+                if (e.Status == WebExceptionStatus.ProtocolError && ((HttpWebResponse)e.Response).StatusCode == HttpStatusCode.Unauthorized)
                 {
                     throw new ActivityException(SkybotError.WrongUser, R.WrongUser);
                 }
