@@ -10,7 +10,7 @@ using AutoMate.Plugins.BrareRa.Binders;
 using AutoMate.Plugins.BrareRa.Binders.Skybot;
 using AutoMate.Plugins.BrareRa.SkybotClient;
 using AutoMate.Plugins.BrareRa.Constructs;
-using Uc = AutoMate.Resources.Plugins.BrareRa;
+using R = AutoMate.Resources.Plugins.BrareRa.R;
 using AutoMate.Resources.Exceptions;
 
 namespace AutoMate.Plugins.BrareRa.Activities.Skybot
@@ -32,7 +32,7 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
             string sessionName = theBinder.SessionName;
             StringBuilder theActivityDescription = args.Builder;
 
-            theActivityDescription.Append(string.Format(Uc.R.ActivitySDCloseSkybot, sessionName));
+            theActivityDescription.Append(string.Format(R.ActivitySDCloseSkybot, sessionName));
         }
 
         public override void Run(GenericBinder binder, IContext context)
