@@ -7,8 +7,6 @@ using System.Text;
 
 namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 {
-	using Plugins = global::AutoMate.Plugins;
-
 	[ActivityMetadata(
 		LabelResource = nameof(R.ActivityLabelCloneNotificationSkybot),
 		TitleResource = nameof(R.ActivityTitleCloneNotificationSkybot),
