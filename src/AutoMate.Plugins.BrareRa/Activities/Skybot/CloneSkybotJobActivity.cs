@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as CloneSkybotJobBinder;
+			var theBinder = args.Binder as CloneSkybotJobBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotCloneJob, p.JobName);
+			s.AppendFormat(R.SkybotCloneJob, theBinder.JobName);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as CloneSkybotJobBinder;
+			var theBinder = binder as CloneSkybotJobBinder;
 			
-			SkybotStep.Call(p, context, (client, session) => client.CloneJob(p.RJobName, p.RNewJobName, session));
+			SkybotStep.Call(theBinder, context, (client, session) => client.CloneJob(theBinder.RJobName, theBinder.RNewJobName, session));
 		}
 	}
 }

@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as CloneSkybotJobSuiteBinder;
+			var theBinder = args.Binder as CloneSkybotJobSuiteBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotCloneJobSuite, p.JobSuiteName);
+			s.AppendFormat(R.SkybotCloneJobSuite, theBinder.JobSuiteName);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as CloneSkybotJobSuiteBinder;
+			var theBinder = binder as CloneSkybotJobSuiteBinder;
 			
-			SkybotStep.Call(p, context, (client, session) => client.CloneJobSuite(p.RJobSuiteName, p.RNewJobSuiteName, session));
+			SkybotStep.Call(theBinder, context, (client, session) => client.CloneJobSuite(theBinder.RJobSuiteName, theBinder.RNewJobSuiteName, session));
 		}
 	}
 }

@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as CloneSkybotNotificationListBinder;
+			var theBinder = args.Binder as CloneSkybotNotificationListBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotCloneNotificationList, p.NotificationListName);
+			s.AppendFormat(R.SkybotCloneNotificationList, theBinder.NotificationListName);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as CloneSkybotNotificationListBinder;
+			var theBinder = binder as CloneSkybotNotificationListBinder;
 			
-			SkybotStep.Call(p, context, (client, session) => client.CloneNotificationList(p.RNotificationListName, p.RNewNotificationListName, session));
+			SkybotStep.Call(theBinder, context, (client, session) => client.CloneNotificationList(theBinder.RNotificationListName, theBinder.RNewNotificationListName, session));
 		}
 	}
 }

@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as CloneSkybotVariableBinder;
+			var theBinder = args.Binder as CloneSkybotVariableBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotCloneVariableName, p.VariableName);
+			s.AppendFormat(R.SkybotCloneVariableName, theBinder.VariableName);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as CloneSkybotVariableBinder;
+			var theBinder = binder as CloneSkybotVariableBinder;
 			
-			SkybotStep.Call(p, context, (client, session) => client.CloneVariable(p.RVariableName, p.RNewVariableName, session));
+			SkybotStep.Call(theBinder, context, (client, session) => client.CloneVariable(theBinder.RVariableName, theBinder.RNewVariableName, session));
 		}
 	}
 }

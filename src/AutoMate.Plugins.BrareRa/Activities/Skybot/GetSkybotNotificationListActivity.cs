@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as GetSkybotNotificationListBinder;
+			var theBinder = args.Binder as GetSkybotNotificationListBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotGetNotificationListName, p.NotificationListName, p.ResultVariable);
+			s.AppendFormat(R.SkybotGetNotificationListName, theBinder.NotificationListName, theBinder.ResultVariable);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as GetSkybotNotificationListBinder;
+			var theBinder = binder as GetSkybotNotificationListBinder;
 			
-			SkybotStep.SetVariable(context, p.RResultVariable, (string)SkybotStep.Call(p, context, (client, session) => client.GetNotificationListDefinition(p.RNotificationListName, session)));
+			SkybotStep.SetVariable(context, theBinder.RResultVariable, (string)SkybotStep.Call(theBinder, context, (client, session) => client.GetNotificationListDefinition(theBinder.RNotificationListName, session)));
 		}
 	}
 }

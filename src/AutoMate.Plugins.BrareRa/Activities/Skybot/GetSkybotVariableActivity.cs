@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as GetSkybotVariableBinder;
+			var theBinder = args.Binder as GetSkybotVariableBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotGetVariable, p.VariableName, p.ResultVariable);
+			s.AppendFormat(R.SkybotGetVariable, theBinder.VariableName, theBinder.ResultVariable);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as GetSkybotVariableBinder;
+			var theBinder = binder as GetSkybotVariableBinder;
 			
-			SkybotStep.SetVariable(context, p.RResultVariable, (string)SkybotStep.Call(p, context, (client, session) => client.GetVariableDefinition(p.RVariableName, session)));
+			SkybotStep.SetVariable(context, theBinder.RResultVariable, (string)SkybotStep.Call(theBinder, context, (client, session) => client.GetVariableDefinition(theBinder.RVariableName, session)));
 		}
 	}
 }

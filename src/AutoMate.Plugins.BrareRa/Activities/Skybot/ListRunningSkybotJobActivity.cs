@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as ListRunningSkybotJobBinder;
+			var theBinder = args.Binder as ListRunningSkybotJobBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotListRunningJob, p.Dataset);
+			s.AppendFormat(R.SkybotListRunningJob, theBinder.Dataset);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as ListRunningSkybotJobBinder;
+			var theBinder = binder as ListRunningSkybotJobBinder;
 			
-			SkybotStep.WriteDataset(context, p.RDataset, (List<List<string>>)SkybotStep.Call(p, context, (client, session) => client.GetListOfRunningJobs(null, session)), "Name", "InstanceID", "ElapsedTime");
+			SkybotStep.WriteDataset(context, theBinder.RDataset, (List<List<string>>)SkybotStep.Call(theBinder, context, (client, session) => client.GetListOfRunningJobs(null, session)), "Name", "InstanceID", "ElapsedTime");
 		}
 	}
 }

@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as ListRunningSkybotJobSuiteBinder;
+			var theBinder = args.Binder as ListRunningSkybotJobSuiteBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotListRunningJobSuite, p.Dataset);
+			s.AppendFormat(R.SkybotListRunningJobSuite, theBinder.Dataset);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as ListRunningSkybotJobSuiteBinder;
+			var theBinder = binder as ListRunningSkybotJobSuiteBinder;
 			
-			SkybotStep.WriteDataset(context, p.RDataset, (List<List<string>>)SkybotStep.Call(p, context, (client, session) => client.GetListOfRunningJobSuites(null, session)), "Name", "InstanceID", "ElapsedTime");
+			SkybotStep.WriteDataset(context, theBinder.RDataset, (List<List<string>>)SkybotStep.Call(theBinder, context, (client, session) => client.GetListOfRunningJobSuites(null, session)), "Name", "InstanceID", "ElapsedTime");
 		}
 	}
 }

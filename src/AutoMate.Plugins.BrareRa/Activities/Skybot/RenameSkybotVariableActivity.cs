@@ -27,26 +27,26 @@ namespace AutoMate.Plugins.BrareRa.Activities.Skybot
 		
 		public override void DescribeStep(DescribeStepArgs args)
 		{
-			var p = args.Binder as RenameSkybotVariableBinder;
+			var theBinder = args.Binder as RenameSkybotVariableBinder;
 			StringBuilder s = args.Builder;
 			
-			s.AppendFormat(R.SkybotRenameVariableName, p.VariableName);
+			s.AppendFormat(R.SkybotRenameVariableName, theBinder.VariableName);
 			
-			if (p.HostTypeConnection == HostTypeConnection.Host)
+			if (theBinder.HostTypeConnection == HostTypeConnection.Host)
 			{
-				s.AppendFormat(R.ActivityHost, p.IP);
+				s.AppendFormat(R.ActivityHost, theBinder.IP);
 			}
 			else
 			{
-				s.AppendFormat(R.ActivitySession, p.SessionName);
+				s.AppendFormat(R.ActivitySession, theBinder.SessionName);
 			}
 		}
 		
 		public override void Run(GenericBinder binder, IContext context)
 		{
-			var p = binder as RenameSkybotVariableBinder;
+			var theBinder = binder as RenameSkybotVariableBinder;
 			
-			SkybotStep.Call(p, context, (client, session) => client.RenameVariable(p.RVariableName, p.RNewVariableName, session));
+			SkybotStep.Call(theBinder, context, (client, session) => client.RenameVariable(theBinder.RVariableName, theBinder.RNewVariableName, session));
 		}
 	}
 }
