@@ -74,9 +74,9 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
         {
             //prepare to implement Timeout
             SkybotResultConstruct theResult = new SkybotResultConstruct();
-            DateTime endTime = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             if (Timeout == 0)
-                endTime = DateTime.MaxValue;
+                startTime = DateTime.MaxValue;
 
             //periodically check job status
             while (true)
@@ -108,7 +108,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                         return theResult;
                     default:
                         //test for timeout
-                        if ((DateTime.Now - endTime).TotalSeconds > Timeout)
+                        if ((DateTime.Now - startTime).TotalSeconds > Timeout)
                         {
                             theResult.Error = true;
                             theResult.ErrorMessage = "Action timed out";
@@ -368,7 +368,6 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             foreach (XmlNode runningjobNode in response.SelectNodes("/response/records/record"))
             {
-                bool isJob = false;
                 bool isJobsuite = false;
                 bool isJobsuiteJob = false;
 
@@ -383,9 +382,6 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                         jobName = childNode.InnerText;
                     if (childNode.Name == "server_running_time")
                         elapsedtime = childNode.InnerText;
-                    if (childNode.Name == "job_id")
-                        if (childNode.InnerText != "0")
-                            isJob = true;
                     if (childNode.Name == "job_suite_id")
                         if (childNode.InnerText != "0")
                             isJobsuite = true;
@@ -396,12 +392,12 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                 
                 if (!isJobsuite && !isJobsuiteJob)
                 {
-                    List<string> testvar = new List<string>()
+                    List<string> theRow = new List<string>()
                     {
                         jobName, jobId, elapsedtime
                     };
 
-                    theReturn.Add(testvar);
+                    theReturn.Add(theRow);
                 }       
             }
 
@@ -452,9 +448,9 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
         {
             //prepare to implement Timeout
             SkybotResultConstruct theResult = new SkybotResultConstruct();
-            DateTime endTime = DateTime.Now;
+            DateTime startTime = DateTime.Now;
             if (Timeout == 0)
-                endTime = DateTime.MaxValue;
+                startTime = DateTime.MaxValue;
 
             //periodically check job status
             while (true)
@@ -486,7 +482,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                         return theResult;
                     default:
                         //test for timeout
-                        if ((DateTime.Now - endTime).TotalSeconds > Timeout)
+                        if ((DateTime.Now - startTime).TotalSeconds > Timeout)
                         {
                             theResult.Error = true;
                             theResult.ErrorMessage = "Action timed out";
@@ -747,7 +743,6 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             foreach (XmlNode runningjobNode in response.SelectNodes("/response/records/record"))
             {
-                bool isJob = false;
                 bool isJobsuite = false;
                 bool isJobsuiteJob = false;
 
@@ -762,9 +757,6 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
                         jobName = childNode.InnerText;
                     if (childNode.Name == "server_running_time")
                         elapsedtime = childNode.InnerText;
-                    if (childNode.Name == "job_id")
-                        if (childNode.InnerText != "0")
-                            isJob = true;
                     if (childNode.Name == "job_suite_id")
                         if (childNode.InnerText != "0")
                             isJobsuite = true;
@@ -775,12 +767,12 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
                 if (isJobsuite && !isJobsuiteJob)
                 {
-                    List<string> testvar = new List<string>()
+                    List<string> theRow = new List<string>()
                         {
                             jobName, jobId, elapsedtime
                         };
 
-                    theReturn.Add(testvar);
+                    theReturn.Add(theRow);
                 }
             }
 
