@@ -567,20 +567,20 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
             //perform call
             SkybotResultConstruct theResult = new SkybotResultConstruct();
 
-            //get the definition of the job
-            string jobDef = string.Empty;
-            SkybotResultConstruct theGetJobDefinitionResult = this.GetJobSuiteDefinition(JobSuiteName, theSession);
-            if (theGetJobDefinitionResult.Error == true)
-                return theGetJobDefinitionResult;
-            jobDef = (string)theGetJobDefinitionResult.Value;
+            //get the definition of the job suite
+            string jobSuiteDef = string.Empty;
+            SkybotResultConstruct theGetJobSuiteDefinitionResult = this.GetJobSuiteDefinition(JobSuiteName, theSession);
+            if (theGetJobSuiteDefinitionResult.Error == true)
+                return theGetJobSuiteDefinitionResult;
+            jobSuiteDef = (string)theGetJobSuiteDefinitionResult.Value;
 
             //replace job name
             string nameFragment = @"<name>{0}</name>";
             //replace job names
-            jobDef = jobDef.Replace(string.Format(nameFragment, JobSuiteName), string.Format(nameFragment, NewJobSuiteName));
+            jobSuiteDef = jobSuiteDef.Replace(string.Format(nameFragment, JobSuiteName), string.Format(nameFragment, NewJobSuiteName));
 
             //header
-            jobDef = string.Format(@"<?xml version=""1.0"" encoding=""UTF-8""?><request>{0}</request>", jobDef);
+            jobSuiteDef = string.Format(@"<?xml version=""1.0"" encoding=""UTF-8""?><request>{0}</request>", jobSuiteDef);
 
             //make the call          
             string urlString = string.Format("{0}//{1}:{2}/{3}/job_suites", theSession.Protocol(), theSession.IP, theSession.Port, SERVICE_ENDPOINT);
@@ -588,7 +588,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
             HttpWebRequest theWebRequest = this.GetHttpWebRequest(urlString, method, theSession);
 
             System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-            byte[] data = encoding.GetBytes(jobDef);
+            byte[] data = encoding.GetBytes(jobSuiteDef);
             // post data is sent as a stream
             theWebRequest.ContentType = "application/x-www-form-urlencoded";
             theWebRequest.ContentLength = data.Length;
@@ -696,10 +696,10 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             //get return data
             List<string> theReturn = new List<string>();
-            XmlNodeList jobNodes = response.SelectNodes("/response/records/record/name");
-            foreach (XmlNode jobNode in jobNodes)
+            XmlNodeList jobSuiteNodes = response.SelectNodes("/response/records/record/name");
+            foreach (XmlNode jobSuiteNode in jobSuiteNodes)
             {
-                theReturn.Add(jobNode.InnerText);
+                theReturn.Add(jobSuiteNode.InnerText);
             }
 
             theResult.Value = theReturn;
@@ -860,10 +860,10 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             //get return data
             List<string> theReturn = new List<string>();
-            XmlNodeList jobNodes = response.SelectNodes("/response/records/record/name");
-            foreach (XmlNode jobNode in jobNodes)
+            XmlNodeList agentNodes = response.SelectNodes("/response/records/record/name");
+            foreach (XmlNode agentNode in agentNodes)
             {
-                theReturn.Add(jobNode.InnerText);
+                theReturn.Add(agentNode.InnerText);
             }
 
             theResult.Value = theReturn;
@@ -966,8 +966,8 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
             }
 
             //get return data
-            XmlNode jobDefNode = response.SelectSingleNode("/response/messages/message/requests/request[1]");
-            string nlDefXML = jobDefNode.InnerXml;
+            XmlNode nlDefNode = response.SelectSingleNode("/response/messages/message/requests/request[1]");
+            string nlDefXML = nlDefNode.InnerXml;
 
             //return string value
             theResult.Value = nlDefXML;
@@ -987,10 +987,10 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             //get the definition of the Notification List
             string nlDef = string.Empty;
-            SkybotResultConstruct theGetJobDefinitionResult = this.GetNotificationListDefinition(NotificationListName, theSession);
-            if (theGetJobDefinitionResult.Error == true)
-                return theGetJobDefinitionResult;
-            nlDef = (string)theGetJobDefinitionResult.Value;
+            SkybotResultConstruct theGetNotificationListDefinitionResult = this.GetNotificationListDefinition(NotificationListName, theSession);
+            if (theGetNotificationListDefinitionResult.Error == true)
+                return theGetNotificationListDefinitionResult;
+            nlDef = (string)theGetNotificationListDefinitionResult.Value;
 
             string nameFragment = @"<name>{0}</name>";
 
@@ -1140,10 +1140,10 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             //get the definition of the var
             string varDef = string.Empty;
-            SkybotResultConstruct varGetJobDefinitionResult = this.GetVariableDefinition(VariableName, theSession);
-            if (varGetJobDefinitionResult.Error == true)
-                return varGetJobDefinitionResult;
-            varDef = (string)varGetJobDefinitionResult.Value;
+            SkybotResultConstruct theGetVariableDefinitionResult = this.GetVariableDefinition(VariableName, theSession);
+            if (theGetVariableDefinitionResult.Error == true)
+                return theGetVariableDefinitionResult;
+            varDef = (string)theGetVariableDefinitionResult.Value;
 
             //replace variable name
 
@@ -1233,12 +1233,11 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             //get the definition of the variable
             string varDef = string.Empty;
-            SkybotResultConstruct varGetJobDefinitionResult = new SkybotResultConstruct();
-            varGetJobDefinitionResult = this.GetVariableDefinition(VariableName, theSession);
-            if (varGetJobDefinitionResult.Error == true)
-                return varGetJobDefinitionResult;
+            SkybotResultConstruct theGetVariableDefinitionResult = this.GetVariableDefinition(VariableName, theSession);
+            if (theGetVariableDefinitionResult.Error == true)
+                return theGetVariableDefinitionResult;
 
-            varDef = (string)varGetJobDefinitionResult.Value;
+            varDef = (string)theGetVariableDefinitionResult.Value;
 
 
             //replace value
@@ -1306,12 +1305,11 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
 
             //get the definition of the variable
             string varDef = string.Empty;
-            SkybotResultConstruct varGetJobDefinitionResult = new SkybotResultConstruct();
-            varGetJobDefinitionResult = this.GetVariableDefinition(VariableName, theSession);
-            if (varGetJobDefinitionResult.Error == true)
-                return varGetJobDefinitionResult;
+            SkybotResultConstruct theGetVariableDefinitionResult = this.GetVariableDefinition(VariableName, theSession);
+            if (theGetVariableDefinitionResult.Error == true)
+                return theGetVariableDefinitionResult;
 
-            varDef = (string)varGetJobDefinitionResult.Value;
+            varDef = (string)theGetVariableDefinitionResult.Value;
 
 
             //replace name
