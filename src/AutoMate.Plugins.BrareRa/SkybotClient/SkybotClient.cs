@@ -1365,7 +1365,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
         #endregion
 
 
-        #region Core Plugin SkybotClient idea
+        #region Web requests
 
         /// <summary>
         /// Gets an HttpWebRequest object with the headers set according to the session construct
