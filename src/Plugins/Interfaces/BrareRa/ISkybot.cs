@@ -30,7 +30,7 @@ namespace AutoMate.Plugins.BrareRa.SkybotClient
         SkybotResultConstruct CloneNotificationList(string NotificationListName, string NewNotificationListName, SkybotSessionConstruct theSession);
         SkybotResultConstruct GetListOfNotificationLists(Dictionary<string, string> theFilter, SkybotSessionConstruct theSession);
         SkybotResultConstruct DeleteVariable(string VariableName, SkybotSessionConstruct theSession);
-        SkybotResultConstruct CloneVariable(string VariableName, string NewNotificationListName, SkybotSessionConstruct theSession);
+        SkybotResultConstruct CloneVariable(string VariableName, string NewVariableName, SkybotSessionConstruct theSession);
         SkybotResultConstruct GetListOfVariables(Dictionary<string, string> theFilter, SkybotSessionConstruct theSession);
         SkybotResultConstruct UpdateVariable(string VariableName, string Value, SkybotSessionConstruct theSession);
         SkybotResultConstruct RenameVariable(string VariableName, string NewVariableName, SkybotSessionConstruct theSession);
